@@ -23,8 +23,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Play switches state at once; leaving a state calls OnStateExit of the behaviours the host put on it.
-    /// Clips and their events are the host's.
+    /// Play asks for a state; the animator switches to the last one asked for at its update in the frame (after
+    /// Update), and leaving a state calls OnStateExit of the behaviours the host put on it. Clips and their events
+    /// are the host's.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -45,14 +46,18 @@ namespace UnityEngine
             stateBehaviours[state].Add(behaviour);
         }
 
-        public void Play(string stateName)
+        [NonSerialized] string asked;
+
+        public void Play(string stateName) => asked = stateName;
+
+        internal void Apply()
         {
-            var left = this.stateName;
-            if (left == stateName)
+            var left = stateName;
+            if (asked == null || asked == left)
             {
                 return;
             }
-            this.stateName = stateName;
+            stateName = asked;
             if (left != null && stateBehaviours.TryGetValue(left, out var list))
             {
                 foreach (var b in list)

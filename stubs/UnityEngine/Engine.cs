@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The frame loop. Each Step is one frame: Start for new scripts, one 0.02 s fixed step while timeScale > 0
-    /// (FixedUpdate, then the 2D physics with its trigger messages), Update, coroutines, LateUpdate, then the
+    /// (FixedUpdate, then the 2D physics with its trigger messages), Update, coroutines, the animators, LateUpdate, then the
     /// deferred destroys, the UI layout and a requested scene load.
     /// </summary>
     public static class Engine
@@ -74,6 +74,10 @@ namespace UnityEngine
             }
             Each("Update");
             RunCoroutines();
+            foreach (var animator in Object.FindObjectsOfType<Animator>())
+            {
+                animator.Apply();
+            }
             Each("LateUpdate");
             Flush();
             foreach (var grid in Object.FindObjectsOfType<GridLayoutGroup>())

@@ -64,20 +64,24 @@ public class InventoryManage : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds attack and defence straight onto the player, and heals by hea but never past maxHealth.
-    /// With 80 health, hea 30 and max 100 the bar is set to 100; with hea 10 it becomes 90. The
-    /// slider value is cast to int first, so fractional health is dropped.
+    /// Adds attack and defence onto the player and onto the base that refreshItem builds on, so
+    /// they outlast the next refresh, and heals by hea but never past maxHealth, on the bar and in
+    /// nowHealth. With 80 health, hea 30 and max 100 the health is set to 100; with hea 10 it
+    /// becomes 90. The slider value is cast to int first, so fractional health is dropped.
     /// </summary>
     public static void PlayerUseItem(int att,int def,int hea)
     {
         instance.playerState.attackPower += att;
         instance.playerState.defence += def;
+        instance.playerBaseAttack += att;
+        instance.playerBaseDefense += def;
         if ((int)instance.playerState.Health.Slider.value + hea > instance.playerState.maxHealth)
         {
             instance.playerState.Health.setHealth(instance.playerState.maxHealth);
         }
         else
             instance.playerState.Health.setHealth((int)instance.playerState.Health.Slider.value + hea);
+        instance.playerState.nowHealth = (int)instance.playerState.Health.Slider.value;
     }
 
     /// <summary>
@@ -202,7 +206,7 @@ public class InventoryManage : MonoBehaviour
         }
 
         // Totals are base plus equipment: base attack 10 with a +5 weapon and a +2 helmet gives
-        // 17. Anything PlayerUseItem added since the last getADH is replaced here.
+        // 17. PlayerUseItem adds a used item's attack and defence to that base.
         playerHealthPlus += instance.playerState.baseHealth;
         playerAttackPlus += instance.playerBaseAttack;
         playerDefencePlus += instance.playerBaseDefense;

@@ -1,0 +1,229 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+/// <summary>
+/// Jobs I1-I10: pickups, the bag window and the chest in "GameScene 1" as example/ builds it. Drags go as the
+/// engine's input module sends them: a raycast at the pointer, then OnBeginDrag, OnDrag and OnEndDrag.
+/// </summary>
+public class ItemTests
+{
+    readonly Game game = new Game();
+    readonly Item helmet = Game.NewItem("Helmet", "", "Head", equip: true, attack: 2);
+
+    public ItemTests()
+    {
+        game.Frame("-", 5);
+    }
+
+    List<Item> Bag => game.Bag.itemList;
+    ItemOnDrag Icon(int entry) => game.Inventory.Slot[entry].transform.Find("Item").GetComponent<ItemOnDrag>();
+    Vector2 At(int entry) => game.Inventory.Slot[entry].transform.position;
+    Vector2 At(string name) => game.BagMenu.transform.Find(name).position;
+
+    void OpenBag()
+    {
+        game.Frame("E");
+        game.Frame();
+    }
+
+    PointerEventData Begin(int entry)
+    {
+        var data = new PointerEventData(EventSystem.current) { position = At(entry) };
+        Icon(entry).OnBeginDrag(data);
+        return data;
+    }
+
+    void Move(PointerEventData data, Vector2 to)
+    {
+        var hits = new List<RaycastResult>();
+        data.position = to;
+        EventSystem.current.RaycastAll(data, hits);
+        data.pointerCurrentRaycast = hits[0];
+    }
+
+    void Drag(int entry, Vector2 to)
+    {
+        var icon = Icon(entry);
+        var data = Begin(entry);
+        Move(data, to);
+        icon.OnDrag(data);
+        icon.OnEndDrag(data);
+        game.Frame();
+    }
+
+    [Fact]
+    public void I1_PickUpStacksOrShowsTheFullBag()
+    {
+        Object.Instantiate(game.GroundItem, new Vector3(10, 0), Quaternion.identity);
+        game.Player.transform.position = new Vector3(10, 0);
+        game.Frame("-", 2);
+        Assert.All(Bag, Assert.Null);
+        game.Frame("S", 2);
+        Assert.Equal((game.Potion, 2), (Bag[0], Bag[0].itemCount));
+        Assert.Null(Bag[1]);
+        Assert.Empty(Object.FindObjectsOfType<ItemEntity>());
+
+        for (int i = 0; i < 21; i++)
+        {
+            Bag[i] = Game.NewItem("Stone", "", "Stone");
+        }
+        var sword = Object.Instantiate(game.Chest.loots[1], new Vector3(10, 0), Quaternion.identity);
+        game.Frame("S", 2);
+        Assert.True(sword.maxText.gameObject.activeSelf);
+        Assert.True(sword.GetComponent<Animator>().GetBool("isMax"));
+        Assert.DoesNotContain(game.Sword, Bag);
+    }
+
+    [Fact]
+    public void I2_RefreshBuildsTheSlotsAndStats()
+    {
+        Bag[19] = game.Sword;
+        Bag[15] = helmet;
+        Bag[3] = game.Potion;
+        OpenBag();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal((15, 6), (game.Inventory.inventorySlot.transform.childCount, game.Inventory.EquipSlot.transform.childCount));
+        Assert.Equal(new[] { "Head", "Body", "Leg", "Shoes", "Weapon", "Accessory" }.Select((type, i) => i == 0 || i == 4 ? Bag[15 + i].type : type),
+            game.Inventory.Slot.Skip(15).Select(s => s.GetComponent<Slot>().type));
+        Assert.True(Icon(3).gameObject.activeSelf);
+        Assert.False(Icon(4).gameObject.activeSelf);
+        Assert.Equal(("10", "6"), (game.Inventory.AttackValue.text, game.Inventory.DefenceValue.text));
+        Assert.Equal(10, game.PlayerState.attackPower);
+    }
+
+    [Fact]
+    public void I3_ClickShowsTheDetailsAndNonZeroStats()
+    {
+        Bag[0] = game.Sword;
+        OpenBag();
+        Icon(0).OnClick();
+        Assert.Equal(("Sword", "A plain blade."), (game.Inventory.itemName.text, game.Inventory.itemInfo.text));
+        Assert.Equal((true, "+5"), (game.Inventory.AttackInfo.activeSelf, game.Inventory.AttackText.text));
+        Assert.False(game.Inventory.DefenceInfo.activeSelf || game.Inventory.HealthInfo.activeSelf);
+    }
+
+    [Fact]
+    public void I4_DragSwapsMovesOrReturns()
+    {
+        Bag[2] = game.Sword;
+        Bag[7] = game.Potion;
+        OpenBag();
+        var icon = Icon(2);
+        var data = Begin(2);
+        Move(data, At("Drop"));
+        icon.OnDrag(data);
+        Assert.True(game.Inventory.Drop.GetBool("isDrop"));
+        Move(data, At(7));
+        icon.OnDrag(data);
+        Assert.False(game.Inventory.Drop.GetBool("isDrop"));
+        icon.OnEndDrag(data);
+        game.Frame();
+        Assert.Equal((game.Potion, game.Sword), (Bag[2], Bag[7]));
+        Drag(7, At(12));
+        Assert.Equal((null, game.Sword), (Bag[7], Bag[12]));
+        Drag(12, new Vector2(820, 300));
+        Assert.Equal(game.Sword, Bag[12]);
+        Assert.True(Icon(12).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void I5_EquipsIntoItsOwnPartOnly()
+    {
+        var axe = Game.NewItem("Axe", "", "Weapon", equip: true, attack: 7);
+        Bag[0] = game.Sword;
+        Bag[2] = game.Potion;
+        Bag[3] = axe;
+        OpenBag();
+        Drag(0, At(15));
+        Drag(2, At(19));
+        Assert.Equal((game.Sword, game.Potion, null), (Bag[0], Bag[2], Bag[15]));
+        Drag(0, At(19));
+        Assert.Equal((null, game.Sword), (Bag[0], Bag[19]));
+        Assert.Equal("8", game.Inventory.AttackValue.text);
+        Drag(3, At(19));
+        Assert.Equal((game.Sword, axe, 10), (Bag[3], Bag[19], game.PlayerState.attackPower));
+        Drag(19, At(3));
+        Assert.Equal((axe, game.Sword, 8), (Bag[3], Bag[19], game.PlayerState.attackPower));
+    }
+
+    [Fact]
+    public void I6_UsingAnItemHealsAndKeepsItsBonus()
+    {
+        Bag[0] = game.Potion;
+        game.Potion.itemCount = 2;
+        game.PlayerState.hurtPower = 11;
+        game.PlayerState.isHurteds();
+        Assert.Equal(95, game.PlayerState.nowHealth);
+        OpenBag();
+        Drag(0, At("Character"));
+        Assert.Equal((100, 100f, 5, "5", 1), (game.PlayerState.nowHealth, game.PlayerState.Health.Slider.value, game.PlayerState.attackPower, game.Inventory.AttackValue.text, Bag[0].itemCount));
+        Drag(0, At("Character"));
+        Assert.Equal((null, 7), (Bag[0], game.PlayerState.attackPower));
+        game.PlayerState.hurtPower = 16;
+        game.PlayerState.isHurteds();
+        Assert.Equal((90, 90f), (game.PlayerState.nowHealth, game.PlayerState.Health.Slider.value));
+    }
+
+    [Fact]
+    public void I7_DropDiscardsAndResetsTheCount()
+    {
+        Bag[0] = game.Potion;
+        game.Potion.itemCount = 3;
+        OpenBag();
+        Drag(0, At("Drop"));
+        Assert.Equal((null, 1), (Bag[0], game.Potion.itemCount));
+        Assert.False(game.Inventory.Drop.GetBool("isDrop"));
+    }
+
+    [Fact]
+    public void I8_QuickUseBoxesBindOneItemEach()
+    {
+        var elixir = Game.NewItem("Elixir", "", "Potion", use: true);
+        Bag[0] = game.Potion;
+        Bag[1] = elixir;
+        OpenBag();
+        var box = game.BagMenu.transform.Find("BlackBorderQ");
+        Drag(0, At("BlackBorderQ"));
+        Assert.Equal(("Q", game.Potion), (game.Potion.QuickUseMark, Bag[0]));
+        Assert.Single(box.GetComponentsInChildren<ItemOnDrag>());
+        Drag(1, At("BlackBorderQ"));
+        Assert.Equal(("NULL", "Q"), (game.Potion.QuickUseMark, elixir.QuickUseMark));
+        Drag(0, At("BlackBorder2"));
+        Assert.Equal("2", game.Potion.QuickUseMark);
+    }
+
+    [Fact]
+    public void I9_DraggingThePanelMovesIt()
+    {
+        OpenBag();
+        var panel = (RectTransform)game.BagMenu.transform;
+        var start = panel.anchoredPosition;
+        game.BagMenu.GetComponent<BagMove>().OnDrag(new PointerEventData(EventSystem.current) { delta = new Vector2(30, -20) });
+        Assert.Equal(start + new Vector2(30, -20), panel.anchoredPosition);
+    }
+
+    [Fact]
+    public void I10_ChestOpensAndDropsLootOnce()
+    {
+        int Loot() => Object.FindObjectsOfType<ItemEntity>().Count(e => e.name.EndsWith("(Clone)"));
+        Assert.False(game.Chest.F.gameObject.activeSelf);
+        game.Player.transform.position = new Vector3(42, 0);
+        game.Frame("-", 2);
+        Assert.True(game.Chest.F.gameObject.activeSelf);
+        game.Frame("F");
+        Assert.Equal((true, 5), (game.Chest.anim.GetBool("isOpen"), Loot()));
+        game.Frame("-", 30);
+        Assert.Equal(10, Loot());
+        game.Frame("F");
+        game.Frame();
+        game.Frame("F");
+        game.Frame("-", 30);
+        Assert.Equal((true, 10), (game.Chest.anim.GetBool("isOpen"), Loot()));
+        game.Player.transform.position = new Vector3(30, 0);
+        game.Frame("-", 2);
+        Assert.False(game.Chest.F.gameObject.activeSelf);
+    }
+}

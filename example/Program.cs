@@ -8,6 +8,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 var game = new Game();
+// A fixed seed, so that the same keys play the same run.
+UnityEngine.Random.InitState(1);
 bool quit = false;
 Application.quitting += () => quit = true;
 SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("scene " + scene.name);

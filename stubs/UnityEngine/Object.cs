@@ -175,10 +175,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         /// <summary>
         /// A new object in the running scene; typeof(RectTransform) among the types gives it a RectTransform.
         /// </summary>

@@ -24,19 +24,12 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// value stays within [minValue, maxValue], also when the bounds change.
+    /// value stays within [0, maxValue], also when maxValue changes.
     /// </summary>
     public class Slider : Behaviour
     {
-        float min;
         float max = 1f;
         float current;
-
-        public float minValue
-        {
-            get { return min; }
-            set { min = value; this.value = current; }
-        }
 
         public float maxValue
         {
@@ -47,7 +40,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return current; }
-            set { current = Math.Max(min, Math.Min(max, value)); }
+            set { current = Math.Max(0, Math.Min(max, value)); }
         }
     }
 

@@ -75,6 +75,10 @@ public class ItemTests
         Assert.True(sword.maxText.gameObject.activeSelf);
         Assert.True(sword.GetComponent<Animator>().GetBool("isMax"));
         Assert.DoesNotContain(game.Sword, Bag);
+        Bag[20] = game.Potion;
+        Object.Instantiate(game.Boar.loots[0], new Vector3(10, 0), Quaternion.identity);
+        game.Frame("S", 2);
+        Assert.Equal(3, game.Potion.itemCount);
     }
 
     [Fact]
@@ -184,6 +188,7 @@ public class ItemTests
         var elixir = Game.NewItem("Elixir", "", "Potion", use: true);
         Bag[0] = game.Potion;
         Bag[1] = elixir;
+        Bag[2] = game.Sword;
         OpenBag();
         var box = game.BagMenu.transform.Find("BlackBorderQ");
         Drag(0, At("BlackBorderQ"));
@@ -193,6 +198,8 @@ public class ItemTests
         Assert.Equal(("NULL", "Q"), (game.Potion.QuickUseMark, elixir.QuickUseMark));
         Drag(0, At("BlackBorder2"));
         Assert.Equal("2", game.Potion.QuickUseMark);
+        Drag(2, At("BlackBorderQ"));
+        Assert.Equal(("NULL", game.Sword), (game.Sword.QuickUseMark, Bag[2]));
     }
 
     [Fact]

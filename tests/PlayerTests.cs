@@ -73,6 +73,13 @@ public class PlayerTests
         Assert.Equal("jump", Anim);
         Assert.Equal(-5f + 0.8f, body.velocity.x, 2);
         Assert.True(body.velocity.y > 9);
+
+        Place(57);
+        game.Frame("D+Space", 5);
+        game.Frame("D", 25);
+        Assert.Equal("catchWall", Anim);
+        game.Frame("A+D", 15);
+        Assert.Equal(0f, game.Player.transform.position.y, 2);
     }
 
     [Fact]

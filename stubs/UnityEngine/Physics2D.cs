@@ -140,7 +140,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The nearest box that the ray meets within distance; a ray that starts inside a box hits it at 0.
+        /// The nearest box that the ray meets within distance; a ray that starts inside a box hits it at 0, one
+        /// that starts on its face and leaves it does not.
         /// </summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
@@ -167,7 +168,7 @@ namespace UnityEngine
             float t1 = (min - origin) / direction, t2 = (max - origin) / direction;
             near = Math.Max(near, Math.Min(t1, t2));
             far = Math.Min(far, Math.Max(t1, t2));
-            return near <= far;
+            return near < far;
         }
 
         /// <summary>

@@ -12,8 +12,9 @@ namespace UnityEngine
 {
     /// <summary>
     /// The frame loop. Each Step is one frame: Start for new scripts, one 0.02 s fixed step while timeScale > 0
-    /// (FixedUpdate, then the 2D physics with its trigger messages), Update, coroutines, the animators, LateUpdate, then the
-    /// deferred destroys, the UI layout and a requested scene load.
+    /// (FixedUpdate, then the 2D physics with its trigger messages), Update, coroutines, the animators, LateUpdate,
+    /// then the deferred destroys, the UI layout and a requested scene load. Destroys asked for between frames (while
+    /// the host builds a scene or sends a drag) take effect before the next frame starts.
     /// </summary>
     public static class Engine
     {

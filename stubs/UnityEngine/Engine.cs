@@ -145,18 +145,9 @@ namespace UnityEngine
         /// </summary>
         internal static void Wake(GameObject g)
         {
-            if (g.activeInHierarchy)
+            foreach (var b in g.GetComponentsInChildren<MonoBehaviour>())
             {
-                foreach (var x in Tree(g, true))
-                {
-                    foreach (var c in x.components.ToArray())
-                    {
-                        if (c is MonoBehaviour b)
-                        {
-                            Awake(b);
-                        }
-                    }
-                }
+                Awake(b);
             }
         }
 
@@ -166,22 +157,6 @@ namespace UnityEngine
             {
                 Send(b, "OnDisable");
             }
-        }
-
-        internal static List<MonoBehaviour> Behaviours(GameObject g)
-        {
-            var found = new List<MonoBehaviour>();
-            foreach (var x in Tree(g, true))
-            {
-                foreach (var c in x.components)
-                {
-                    if (c is MonoBehaviour b)
-                    {
-                        found.Add(b);
-                    }
-                }
-            }
-            return found;
         }
 
         /// <summary>
@@ -235,12 +210,9 @@ namespace UnityEngine
             }
             if (obj is GameObject g)
             {
-                if (g.activeInHierarchy)
+                foreach (var b in g.GetComponentsInChildren<MonoBehaviour>())
                 {
-                    foreach (var b in Behaviours(g))
-                    {
-                        Disable(b);
-                    }
+                    Disable(b);
                 }
                 foreach (var x in Tree(g, false))
                 {

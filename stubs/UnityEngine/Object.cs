@@ -227,9 +227,9 @@ namespace UnityEngine
             {
                 return;
             }
-            if (!value && activeInHierarchy)
+            if (!value)
             {
-                foreach (var b in Engine.Behaviours(this))
+                foreach (var b in GetComponentsInChildren<MonoBehaviour>())
                 {
                     Engine.Disable(b);
                 }

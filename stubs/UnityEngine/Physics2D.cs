@@ -177,6 +177,8 @@ namespace UnityEngine
         internal static void Simulate()
         {
             var all = Colliders(~0);
+            var bodyOf = new Dictionary<Collider2D, Rigidbody2D>();
+            all.ForEach(c => bodyOf[c] = c.attachedRigidbody);
             float dt = Time.fixedDeltaTime;
             foreach (var body in Object.FindObjectsOfType<Rigidbody2D>())
             {
@@ -184,11 +186,11 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * dt);
                 foreach (var c in all)
                 {
-                    if (!c.isTrigger && c.attachedRigidbody == body)
+                    if (!c.isTrigger && bodyOf[c] == body)
                     {
                         foreach (var s in all)
                         {
-                            if (!s.isTrigger && s.attachedRigidbody == null && Collides(c, s) && Overlap(c, s))
+                            if (!s.isTrigger && bodyOf[s] == null && Collides(c, s) && Overlap(c, s))
                             {
                                 PushOut(body, c, s);
                             }
@@ -203,7 +205,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider2D a = all[i], b = all[j];
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody2D ra = bodyOf[a], rb = bodyOf[b];
                     if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && Collides(a, b) && Overlap(a, b))
                     {
                         now.Add(a.id < b.id ? (a, b) : (b, a));

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
-/// Jobs I1-I10: pickups, the bag window and the chest in "GameScene 1" as example/ builds it. Drags go as the
-/// engine's input module sends them: a raycast at the pointer, then OnBeginDrag, OnDrag and OnEndDrag.
+/// Jobs I1-I10: pickups, the bag window and the chest in "GameScene 1" as example/ builds it. Clicks and drags go
+/// through the start's Game.Click, Game.Drag and Game.DragBag.
 /// </summary>
 public class ItemTests
 {
@@ -19,38 +18,9 @@ public class ItemTests
     }
 
     List<Item> Bag => game.Bag.itemList;
-    ItemOnDrag Icon(int entry) => game.Inventory.Slot[entry].transform.Find("Item").GetComponent<ItemOnDrag>();
-    Vector2 At(int entry) => game.Inventory.Slot[entry].transform.position;
-    Vector2 At(string name) => game.BagMenu.transform.Find(name).position;
-
     void OpenBag()
     {
         game.Frame("E");
-        game.Frame();
-    }
-
-    PointerEventData Begin(int entry)
-    {
-        var data = new PointerEventData(EventSystem.current) { position = At(entry) };
-        Icon(entry).OnBeginDrag(data);
-        return data;
-    }
-
-    void Move(PointerEventData data, Vector2 to)
-    {
-        var hits = new List<RaycastResult>();
-        data.position = to;
-        EventSystem.current.RaycastAll(data, hits);
-        data.pointerCurrentRaycast = hits[0];
-    }
-
-    void Drag(int entry, Vector2 to)
-    {
-        var icon = Icon(entry);
-        var data = Begin(entry);
-        Move(data, to);
-        icon.OnDrag(data);
-        icon.OnEndDrag(data);
         game.Frame();
     }
 
@@ -92,8 +62,8 @@ public class ItemTests
         Assert.Equal((15, 6), (game.Inventory.inventorySlot.transform.childCount, game.Inventory.EquipSlot.transform.childCount));
         Assert.Equal(new[] { "Head", "Body", "Leg", "Shoes", "Weapon", "Accessory" }.Select((type, i) => i == 0 || i == 4 ? Bag[15 + i].type : type),
             game.Inventory.Slot.Skip(15).Select(s => s.GetComponent<Slot>().type));
-        Assert.True(Icon(3).gameObject.activeSelf);
-        Assert.False(Icon(4).gameObject.activeSelf);
+        Assert.NotNull(game.Icon(3));
+        Assert.Null(game.Icon(4));
         Assert.Equal(("10", "6"), (game.Inventory.AttackValue.text, game.Inventory.DefenceValue.text));
         Assert.Equal(10, game.PlayerState.attackPower);
     }
@@ -103,7 +73,7 @@ public class ItemTests
     {
         Bag[0] = game.Sword;
         OpenBag();
-        Icon(0).OnClick();
+        game.Click("0");
         Assert.Equal(("Sword", "A plain blade."), (game.Inventory.itemName.text, game.Inventory.itemInfo.text));
         Assert.Equal((true, "+5"), (game.Inventory.AttackInfo.activeSelf, game.Inventory.AttackText.text));
         Assert.False(game.Inventory.DefenceInfo.activeSelf || game.Inventory.HealthInfo.activeSelf);
@@ -115,22 +85,19 @@ public class ItemTests
         Bag[2] = game.Sword;
         Bag[7] = game.Potion;
         OpenBag();
-        var icon = Icon(2);
-        var data = Begin(2);
-        Move(data, At("Drop"));
-        icon.OnDrag(data);
+        var icon = game.BeginDrag(2, out var data);
+        icon.OnDrag(game.Point(data, "Drop"));
         Assert.True(game.Inventory.Drop.GetBool("isDrop"));
-        Move(data, At(7));
-        icon.OnDrag(data);
+        icon.OnDrag(game.Point(data, "7"));
         Assert.False(game.Inventory.Drop.GetBool("isDrop"));
         icon.OnEndDrag(data);
         game.Frame();
         Assert.Equal((game.Potion, game.Sword), (Bag[2], Bag[7]));
-        Drag(7, At(12));
+        game.Drag(7, "12");
         Assert.Equal((null, game.Sword), (Bag[7], Bag[12]));
-        Drag(12, new Vector2(820, 300));
+        game.Drag(12, "Bag");
         Assert.Equal(game.Sword, Bag[12]);
-        Assert.True(Icon(12).gameObject.activeSelf);
+        Assert.NotNull(game.Icon(12));
     }
 
     [Fact]
@@ -141,15 +108,15 @@ public class ItemTests
         Bag[2] = game.Potion;
         Bag[3] = axe;
         OpenBag();
-        Drag(0, At(15));
-        Drag(2, At(19));
+        game.Drag(0, "15");
+        game.Drag(2, "19");
         Assert.Equal((game.Sword, game.Potion, null), (Bag[0], Bag[2], Bag[15]));
-        Drag(0, At(19));
+        game.Drag(0, "19");
         Assert.Equal((null, game.Sword), (Bag[0], Bag[19]));
         Assert.Equal("8", game.Inventory.AttackValue.text);
-        Drag(3, At(19));
+        game.Drag(3, "19");
         Assert.Equal((game.Sword, axe, 10), (Bag[3], Bag[19], game.PlayerState.attackPower));
-        Drag(19, At(3));
+        game.Drag(19, "3");
         Assert.Equal((axe, game.Sword, 8), (Bag[3], Bag[19], game.PlayerState.attackPower));
     }
 
@@ -162,9 +129,9 @@ public class ItemTests
         game.PlayerState.isHurteds();
         Assert.Equal(95, game.PlayerState.nowHealth);
         OpenBag();
-        Drag(0, At("Character"));
+        game.Drag(0, "Character");
         Assert.Equal((100, 100f, 5, "5", 1), (game.PlayerState.nowHealth, game.PlayerState.Health.Slider.value, game.PlayerState.attackPower, game.Inventory.AttackValue.text, Bag[0].itemCount));
-        Drag(0, At("Character"));
+        game.Drag(0, "Character");
         Assert.Equal((null, 7), (Bag[0], game.PlayerState.attackPower));
         game.PlayerState.hurtPower = 16;
         game.PlayerState.isHurteds();
@@ -177,7 +144,7 @@ public class ItemTests
         Bag[0] = game.Potion;
         game.Potion.itemCount = 3;
         OpenBag();
-        Drag(0, At("Drop"));
+        game.Drag(0, "Drop");
         Assert.Equal((null, 1), (Bag[0], game.Potion.itemCount));
         Assert.False(game.Inventory.Drop.GetBool("isDrop"));
     }
@@ -191,14 +158,14 @@ public class ItemTests
         Bag[2] = game.Sword;
         OpenBag();
         var box = game.BagMenu.transform.Find("BlackBorderQ");
-        Drag(0, At("BlackBorderQ"));
+        game.Drag(0, "BlackBorderQ");
         Assert.Equal(("Q", game.Potion), (game.Potion.QuickUseMark, Bag[0]));
         Assert.Single(box.GetComponentsInChildren<ItemOnDrag>());
-        Drag(1, At("BlackBorderQ"));
+        game.Drag(1, "BlackBorderQ");
         Assert.Equal(("NULL", "Q"), (game.Potion.QuickUseMark, elixir.QuickUseMark));
-        Drag(0, At("BlackBorder2"));
+        game.Drag(0, "BlackBorder2");
         Assert.Equal("2", game.Potion.QuickUseMark);
-        Drag(2, At("BlackBorderQ"));
+        game.Drag(2, "BlackBorderQ");
         Assert.Equal(("NULL", game.Sword), (game.Sword.QuickUseMark, Bag[2]));
     }
 
@@ -208,7 +175,7 @@ public class ItemTests
         OpenBag();
         var panel = (RectTransform)game.BagMenu.transform;
         var start = panel.anchoredPosition;
-        game.BagMenu.GetComponent<BagMove>().OnDrag(new PointerEventData(EventSystem.current) { delta = new Vector2(30, -20) });
+        game.DragBag(30, -20);
         Assert.Equal(start + new Vector2(30, -20), panel.anchoredPosition);
     }
 

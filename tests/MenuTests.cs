@@ -3,19 +3,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs M1-M7: menus, scene changes, the door, the sign and the tag changer. A click on a menu entry sets its
-/// toggle's isOn; hover is the pointer's position.
+/// Jobs M1-M7: menus, scene changes, the door, the sign and the tag changer. Hovers and clicks go through the start's
+/// Game.Hover and Game.Click.
 /// </summary>
 public class MenuTests
 {
-    static Toggle Entry(ToggleGroup menu, string name) => menu.transform.Find(name).GetComponent<Toggle>();
-
-    static void Hover(Game game, Vector2 at)
-    {
-        Input.mousePosition = at;
-        game.Frame();
-    }
-
     static void AssertHighlight(Transform entry, bool on)
     {
         var label = entry.Find("Label");
@@ -36,26 +28,23 @@ public class MenuTests
     public void M1_MainMenuStartsLoadsQuitsAndHighlights()
     {
         var game = Menu();
-        var load = Entry(game.MainMenuToggles, "Load");
-        Hover(game, load.transform.position);
-        AssertHighlight(load.transform, true);
-        Hover(game, new Vector2(100, 100));
-        AssertHighlight(load.transform, false);
-        load.isOn = true;
-        game.Frame();
+        game.Hover("Load");
+        AssertHighlight(Game.Active("Load"), true);
+        game.Hover("MainMenu");
+        AssertHighlight(Game.Active("Load"), false);
+        game.Click("Load");
         Assert.Equal(("GameScene 1", 1f, game.Potion, 3), (Game.Scene, Time.timeScale, game.Bag.itemList[0], game.Potion.itemCount));
 
         game = Menu();
-        Entry(game.MainMenuToggles, "NewGame").isOn = true;
-        game.Frame();
+        game.Click("NewGame");
         Assert.Equal(("GameScene 1", 1f, null, 1), (Game.Scene, Time.timeScale, game.Bag.itemList[0], game.Potion.itemCount));
 
         game = Menu();
         bool quit = false;
         Application.quitting += () => quit = true;
-        Entry(game.MainMenuToggles, "Setting").isOn = true;
+        game.Click("Setting");
         Assert.False(quit);
-        Entry(game.MainMenuToggles, "Quit").isOn = true;
+        game.Click("Quit");
         Assert.True(quit);
     }
 
@@ -76,7 +65,7 @@ public class MenuTests
         game.Frame("Escape");
         Assert.Equal((false, false, 1f), (game.BagMenu.activeSelf, game.PauseMenu.activeSelf, Time.timeScale));
         game.Frame("E");
-        game.Menus.clickExit();
+        game.Click("Exit");
         Assert.Equal((false, 1f), (game.BagMenu.activeSelf, Time.timeScale));
         game.PlayerState.nowHealth = 0;
         game.Frame("-", 2);
@@ -93,20 +82,21 @@ public class MenuTests
         game.Frame("-", 3);
         game.Frame("Escape");
         game.Frame();
-        var menu = game.PauseMenu.GetComponentInChildren<ToggleGroup>();
-        var setting = Entry(menu, "SettingInGame");
-        Hover(game, setting.transform.position);
-        AssertHighlight(setting.transform, true);
-        Hover(game, game.PauseMenu.transform.position + new Vector3(140, 90));
-        AssertHighlight(setting.transform, false);
-        Hover(game, setting.transform.position);
-        setting.isOn = true;
+        var setting = Game.Active("SettingInGame");
+        game.Hover("SettingInGame");
+        AssertHighlight(setting, true);
+        game.Hover("PauseMenu");
+        AssertHighlight(setting, false);
+        game.Hover("SettingInGame");
+        game.Click("SettingInGame");
         Assert.Equal(Color.white, setting.GetComponentInChildren<Text>().color);
-        Entry(menu, "GameContinue").isOn = true;
+        game.Click("GameContinue");
         Assert.Equal((false, 1f), (game.PauseMenu.activeSelf, Time.timeScale));
         game.Frame("Escape");
-        Entry(menu, "BackMainMenu").isOn = true;
-        game.Frame();
+        game.Click("GameContinue");
+        Assert.Equal((false, 1f), (game.PauseMenu.activeSelf, Time.timeScale));
+        game.Frame("Escape");
+        game.Click("BackMainMenu");
         Assert.Equal("MenuScene", Game.Scene);
     }
 
@@ -120,8 +110,7 @@ public class MenuTests
             game.Frame("-", 3);
             game.PlayerState.nowHealth = 0;
             game.Frame("-", 3);
-            Entry(game.DeadMenu.GetComponentInChildren<ToggleGroup>(), entry).isOn = true;
-            game.Frame();
+            game.Click(entry);
             Assert.Equal(scene, Game.Scene);
             Assert.False(player);
         }

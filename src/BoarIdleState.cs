@@ -17,6 +17,7 @@ public class BoarIdleState : EnemyBaseState
         if (currentEnemy.isFoundPlayer)
         {
             currentEnemy.SwitchState(State.chase);
+            return;
         }
         if (Time.time >= IdleTime)
         {

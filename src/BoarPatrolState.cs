@@ -22,6 +22,7 @@ public class BoarPatrolState : EnemyBaseState
         if (currentEnemy.isFoundPlayer)
         {
             currentEnemy.SwitchState(State.chase);
+            return;
         }
         // Stops at a wall ahead, or at a ledge when no ground is found half a unit below the front
         // check.

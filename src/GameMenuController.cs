@@ -60,7 +60,7 @@ public class GameMenuController : MonoBehaviour
         {
             if (BagMenu.activeSelf)
             {
-                Time.timeScale = 1;
+                Time.timeScale = EscMenu.activeSelf ? 0 : 1;
                 BagMenu.SetActive(false);
             }
             else
@@ -84,8 +84,8 @@ public class GameMenuController : MonoBehaviour
     }
     public void clickExit()
     {
-        // Close button handler for the bag, restoring normal time.
+        // Close button handler for the bag, restoring normal time unless the pause menu is still shown.
         BagMenu.gameObject.SetActive(false);
-        Time.timeScale = 1;
+        Time.timeScale = EscMenu.activeSelf ? 0 : 1;
     }
 }

@@ -39,7 +39,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
     {
         transform.position = eventData.position;
         // The drop-zone highlight plays only while the pointer is over the object named Drop.
-        if (eventData.pointerCurrentRaycast.gameObject.name == "Drop")
+        if (eventData.pointerCurrentRaycast.gameObject?.name == "Drop")
         {
             InventoryManage.DropAnim();
         }
@@ -50,7 +50,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
     {
         // Released on another item icon: that icon's parent is its slot, and the slot's parent is
         // the grid whose name tells bag from equipment.
-        if(eventData.pointerCurrentRaycast.gameObject.name == "Item")
+        if(eventData.pointerCurrentRaycast.gameObject?.name == "Item")
         {
             // Bag to bag: the two itemList entries are swapped and the other icon moves into the
             // origin slot. For example, dragging from slotID 2 onto slotID 7 exchanges entries 2
@@ -133,7 +133,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                 transform.position = Parent.position;
             }
         }
-        else if (eventData.pointerCurrentRaycast.gameObject.name == "SlotItemBoard(Clone)")
+        else if (eventData.pointerCurrentRaycast.gameObject?.name == "SlotItemBoard(Clone)")
         {
             // Released on a slot board itself rather than an icon. Equipment boards sit two levels
             // below the object named Equips.
@@ -276,7 +276,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                 Parent = transform.parent;
             }
         }
-        else if (eventData.pointerCurrentRaycast.gameObject.name == "BlackBorderQ")
+        else if (eventData.pointerCurrentRaycast.gameObject?.name == "BlackBorderQ")
         {
             // Quick-use box Q: only an item with no binding yet (mark "NULL") and with canUse gets
             // bound. A copy of this icon goes into the box, and the original always returns to its
@@ -306,8 +306,8 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                     if(Parent.GetComponent<Slot>().slotItem.canUse)
                     {
                         // Replacing an existing binding: the first bag item (indices 0–14) still
-                        // marked Q is unbound. Then any old icon copies among the box's first two
-                        // children are destroyed before the new copy is added.
+                        // marked Q is unbound. Then any old icon copies among the box's children
+                        // are destroyed before the new copy is added.
                         for(int i = 0; i < 15; i++)
                         {
                             if (myBag.itemList[i] != null && myBag.itemList[i].QuickUseMark.Equals("Q"))
@@ -316,7 +316,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                                 break;
                             }
                         }
-                        for (int i = 0; i < 2; i++)
+                        for (int i = 0; i < eventData.pointerCurrentRaycast.gameObject.transform.childCount; i++)
                         {
                             if (eventData.pointerCurrentRaycast.gameObject.transform.GetChild(i).GetComponent<ItemOnDrag>() != null)
                             {
@@ -342,10 +342,11 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                 transform.position = Parent.position;
             }
         }
-        else if (eventData.pointerCurrentRaycast.gameObject.name == "BlackBorder2")
+        else if (eventData.pointerCurrentRaycast.gameObject?.name == "BlackBorder2")
         {
             // Quick-use box 2 applies the same binding conditions with the mark "2". When the box
-            // is occupied, the previous item's "2" mark is cleared before the new copy is added.
+            // is occupied, the previous item's "2" mark is cleared and its old icon copies are
+            // destroyed before the new copy is added.
             if (Parent.GetComponent<Slot>().slotItem.QuickUseMark == "NULL")
             {
                 if (eventData.pointerCurrentRaycast.gameObject.transform.childCount == 0)
@@ -355,6 +356,11 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                         Instantiate(this.gameObject, eventData.pointerCurrentRaycast.gameObject.transform).transform.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
                         myBag.itemList[currentItemID].QuickUseMark = "2";
 
+                        transform.SetParent(Parent);
+                        transform.position = Parent.position;
+                    }
+                    else
+                    {
                         transform.SetParent(Parent);
                         transform.position = Parent.position;
                     }
@@ -371,9 +377,21 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                                 break;
                             }
                         }
+                        for (int i = 0; i < eventData.pointerCurrentRaycast.gameObject.transform.childCount; i++)
+                        {
+                            if (eventData.pointerCurrentRaycast.gameObject.transform.GetChild(i).GetComponent<ItemOnDrag>() != null)
+                            {
+                                Destroy(eventData.pointerCurrentRaycast.gameObject.transform.GetChild(i).gameObject);
+                            }
+                        }
                         Instantiate(this.gameObject, eventData.pointerCurrentRaycast.gameObject.transform).transform.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
                         myBag.itemList[currentItemID].QuickUseMark = "2";
 
+                        transform.SetParent(Parent);
+                        transform.position = Parent.position;
+                    }
+                    else
+                    {
                         transform.SetParent(Parent);
                         transform.position = Parent.position;
                     }
@@ -385,7 +403,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
                 transform.position = Parent.position;
             }
         }
-        else if (eventData.pointerCurrentRaycast.gameObject.name == "Character" && Parent.GetComponent<Slot>().slotItem.canUse)
+        else if (eventData.pointerCurrentRaycast.gameObject?.name == "Character" && Parent.GetComponent<Slot>().slotItem.canUse)
         {
             // Released on the character with a usable item: its stats are applied once through
             // PlayerUseItem, then one is taken from the stack. A count of 3 becomes 2, and a count
@@ -403,7 +421,7 @@ public class ItemOnDrag : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
             else
                 myBag.itemList[currentItemID] = null;
         }
-        else if (eventData.pointerCurrentRaycast.gameObject.name == "Drop")
+        else if (eventData.pointerCurrentRaycast.gameObject?.name == "Drop")
         {
             // The count is stored on the shared Item asset that pickups increment, so a discarded
             // stackable item is reset to 1 before its slot is cleared.

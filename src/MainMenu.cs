@@ -58,6 +58,13 @@ public class MainMenu : MonoBehaviour
             {
                 if (LabelUI != list[0].gameObject)//如果碰撞到的物体与上次碰撞到的物体不相同
                 {
+                    // Moving straight from one label to another resets the old one first.
+                    if (changeFlag == false)
+                    {
+                        LabelUI.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                        LabelUI.GetComponent<Text>().color = Color.white;
+                        changeFlag = true;
+                    }
                     LabelUI = list[0].gameObject;//将此物体进行保存
                 }
                 if (changeFlag == true)//如果标志位是true，则说明之前碰撞的物体是不同物体，且标志位未改变。则进行处理

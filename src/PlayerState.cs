@@ -101,7 +101,7 @@ public class PlayerState : MonoBehaviour
         EnemyState = collision.GetComponentInParent<EnemyController>();
         // Attack hitboxes hurt only while the enemy moves faster than twice its base speed;
         // attacking or sliding makes the player immune.
-        if (collision.CompareTag("EnemyAttack") && EnemyState.currentSpeed > EnemyState.baseMoveSpeed * 2 && EnemyState != null && isDead == false && isWudi == false && isHurted == false && Player.GetComponent<PlayerController>().getIsAttack() == false && Player.GetComponent<PlayerController>().getIsSlip() == false)
+        if (collision.CompareTag("EnemyAttack") && EnemyState != null && EnemyState.currentSpeed > EnemyState.baseMoveSpeed * 2 && isDead == false && isWudi == false && isHurted == false && Player.GetComponent<PlayerController>().getIsAttack() == false && Player.GetComponent<PlayerController>().getIsSlip() == false)
         {
             int x = 0;
             if (Player.transform.position.x - EnemyState.transform.position.x > 0)

@@ -1,6 +1,6 @@
 /*
- * Moves this object up and down at a steady speed between minY and maxY in physics steps, turning
- * around when it passes either bound.
+ * While on is set, moves this object up and down at a steady speed between minY and maxY in physics
+ * steps, turning around when it passes either bound.
  */
 using UnityEngine;
 public class SimpleElevator : MonoBehaviour
@@ -28,6 +28,9 @@ public class SimpleElevator : MonoBehaviour
         // units per step. The bounds are checked before moving, so the object can pass a bound by
         // one step.
         var move = new Vector3(0, m_Direction * speed * Time.fixedDeltaTime, 0);
-        transform.position += move;
+        if (on)
+        {
+            transform.position += move;
+        }
     }
 }

@@ -21,7 +21,7 @@ public class SpawnInCircle : MonoBehaviour
 
             for (int wolf = 0; wolf < Amount; wolf++)
             {
-                float randomAngle = Random.Range(0, 360);
+                float randomAngle = Random.Range(0f, 360f) * Mathf.Deg2Rad;
 
                 Vector3 offset = new Vector3(
                     Mathf.Cos(randomAngle),

@@ -20,6 +20,7 @@ public class CameraTests
         elevator.minY = 0;
         elevator.maxY = 2;
         elevator.speed = 2;
+        elevator.on = true;
         var heights = Enumerable.Range(0, 200).Select(i =>
         {
             Engine.Step();
@@ -199,5 +200,12 @@ public class CameraTests
         var trees = Enumerable.Range(0, parent.childCount).Select(parent.GetChild).Where(t => t.name == "Tree(Clone)").ToList();
         Assert.Equal(10, trees.Count);
         Assert.All(trees, t => Assert.InRange((t.position - spawner.transform.position).magnitude, 0f, 3f));
+        // Angles spread over the circle, not only along the 360 rays of whole radians.
+        double Ray(Transform t)
+        {
+            var offset = t.position - spawner.transform.position;
+            return Enumerable.Range(0, 360).Min(k => Math.Abs(Math.IEEERemainder(Math.Atan2(offset.z, offset.x) - k, 2 * Math.PI)));
+        }
+        Assert.Contains(trees, t => Ray(t) > 0.001);
     }
 }

@@ -98,6 +98,9 @@ public class ItemTests
         game.Drag(12, "Bag");
         Assert.Equal(game.Sword, Bag[12]);
         Assert.NotNull(game.Icon(12));
+        game.Drag(12, "Off");
+        Assert.Equal(game.Sword, Bag[12]);
+        Assert.True(game.Icon(12).GetComponent<CanvasGroup>().blocksRaycasts);
     }
 
     [Fact]
@@ -163,10 +166,16 @@ public class ItemTests
         Assert.Single(box.GetComponentsInChildren<ItemOnDrag>());
         game.Drag(1, "BlackBorderQ");
         Assert.Equal(("NULL", "Q"), (game.Potion.QuickUseMark, elixir.QuickUseMark));
+        Assert.Single(box.GetComponentsInChildren<ItemOnDrag>());
         game.Drag(0, "BlackBorder2");
         Assert.Equal("2", game.Potion.QuickUseMark);
         game.Drag(2, "BlackBorderQ");
         Assert.Equal(("NULL", game.Sword), (game.Sword.QuickUseMark, Bag[2]));
+        // An item that is sent home goes with its slot when refreshItem rebuilds the slots.
+        var sword = game.Icon(2);
+        game.Drag(2, "BlackBorder2");
+        Assert.Equal(("NULL", game.Sword), (game.Sword.QuickUseMark, Bag[2]));
+        Assert.False(sword);
     }
 
     [Fact]

@@ -67,6 +67,15 @@ public class MenuTests
         game.Frame("E");
         game.Click("Exit");
         Assert.Equal((false, 1f), (game.BagMenu.activeSelf, Time.timeScale));
+        game.Frame("Escape");
+        game.Frame("E");
+        game.Frame();
+        game.Frame("E");
+        Assert.Equal((true, false, 0f), (game.PauseMenu.activeSelf, game.BagMenu.activeSelf, Time.timeScale));
+        game.Frame("E");
+        game.Click("Exit");
+        Assert.Equal((true, false, 0f), (game.PauseMenu.activeSelf, game.BagMenu.activeSelf, Time.timeScale));
+        game.Frame("Escape");
         game.PlayerState.nowHealth = 0;
         game.Frame("-", 2);
         Assert.True(game.DeadMenu.activeSelf);

@@ -19,7 +19,7 @@ public class SpawnInCircle : MonoBehaviour
             var pos = transform.position;
             var rot = transform.rotation;
 
-            for (int wolf = 0; wolf < Amount; wolf++)
+            for (int i = 0; i < Amount; i++)
             {
                 float randomAngle = Random.Range(0f, 360f) * Mathf.Deg2Rad;
 

@@ -66,8 +66,8 @@ public class ChestController : MonoBehaviour
         if(this.gameObject != null)
         {
             Vector3 position = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z);
-            var itent = Instantiate(loots[Random.Range(0, loots.Length)], position, Quaternion.identity);
-            itent.GetComponent<Rigidbody2D>().AddForce(100 * new Vector2(Random.Range(-2f, 2f), Random.Range(4f, 5f)));
+            var loot = Instantiate(loots[Random.Range(0, loots.Length)], position, Quaternion.identity);
+            loot.GetComponent<Rigidbody2D>().AddForce(100 * new Vector2(Random.Range(-2f, 2f), Random.Range(4f, 5f)));
             // Clearing canDrop inside the loop keeps a second opening from starting another drop
             // coroutine.
             canDrop = false;

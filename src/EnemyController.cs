@@ -239,9 +239,9 @@ public abstract class EnemyController : MonoBehaviour
         for(int i = 0; i < DropCount; i++)
         {
             Vector2 position = new Vector2(transform.Find("Entity").position.x, transform.Find("Entity").position.y + 0.5f);
-            var itent = Instantiate(loots[Random.Range(0, loots.Length)], position, Quaternion.identity);
+            var loot = Instantiate(loots[Random.Range(0, loots.Length)], position, Quaternion.identity);
             // Each item is thrown with random sideways force and upward force of 400 to 500.
-            itent.GetComponent<Rigidbody2D>().AddForce(100 * new Vector2(Random.Range(-2f, 2f), Random.Range(4f, 5f)));
+            loot.GetComponent<Rigidbody2D>().AddForce(100 * new Vector2(Random.Range(-2f, 2f), Random.Range(4f, 5f)));
             yield return new WaitForSeconds(0.1f);
         }
     }

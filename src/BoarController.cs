@@ -29,7 +29,7 @@ public class BoarController : EnemyController
         enemyBaseAttackPower = 20;
         defence = 2;
         nowHealth = maxHealth;
-        tarchPower = 8;
+        touchPower = 8;
         isDead = false;
         // The health display is given the maximum and current health, then isActive is called with
         // false.

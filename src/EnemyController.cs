@@ -49,7 +49,7 @@ public abstract class EnemyController : MonoBehaviour
     protected int maxHealth { get; set; }
     public int nowHealth { get; set; }
     public int defence { get; set; }
-    public int tarchPower { get; set; }
+    public int touchPower { get; set; }
     public int enemyBaseAttackPower { get; set; }
     public float currentSpeed { get; set; }
     #endregion

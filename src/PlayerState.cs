@@ -145,7 +145,7 @@ public class PlayerState : MonoBehaviour
             }
             isHurted = true;
             isWudi = true;
-            hurtPower = EnemyState.tarchPower;
+            hurtPower = EnemyState.touchPower;
             isHurteds();
             //引用持续的时间
             hurtTime = Time.time + 0.3f;

@@ -91,7 +91,7 @@ public class MainMenu : MonoBehaviour
     /// <summary>
     /// Empties the bag asset and resets stack counts to 1 before a new game.
     /// </summary>
-    private void cleanDate()
+    private void cleanData()
     {
         for (int i = 0; i < myBag.itemList.Count; i++)
         {
@@ -117,7 +117,7 @@ public class MainMenu : MonoBehaviour
             case "NewGame":
                 // Time may still be 0 from a pause before returning to the menu.
                 Time.timeScale = 1;
-                cleanDate();
+                cleanData();
                 SceneManager.LoadScene("GameScene 1");
                 break;
             case "Load":

@@ -173,22 +173,22 @@ public class InventoryManage : MonoBehaviour
             instance.Slot[i].GetComponentInChildren<Slot>().slotID = i;
             switch (i)
             {
-                case int n when(n == 15):
+                case 15:
                     instance.Slot[i].GetComponentInChildren<Slot>().type = "Head";
                     break;
-                case int n when(n == 16):
+                case 16:
                     instance.Slot[i].GetComponentInChildren<Slot>().type = "Body";
                     break;
-                case int n when(n == 17):
+                case 17:
                     instance.Slot[i].GetComponentInChildren<Slot>().type = "Leg";
                     break;
-                case int n when(n == 18):
+                case 18:
                     instance.Slot[i].GetComponentInChildren<Slot>().type = "Shoes";
                     break;
-                case int n when (n == 19):
+                case 19:
                     instance.Slot[i].GetComponentInChildren<Slot>().type = "Weapon";
                     break;
-                case int n when(n == 20):
+                case 20:
                     instance.Slot[i].GetComponentInChildren<Slot>().type = "Accessory";
                     break;
                 default:

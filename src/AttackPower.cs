@@ -11,24 +11,24 @@ public class AttackPower : MonoBehaviour
     public PlayerState PlayerState;
     public int AttackPowerValue { get; set; }
     /// <summary>
-    /// flag holds the last value seen, used to spot a change.
+    /// lastAttackPower holds the last value seen, used to spot a change.
     /// </summary>
-    int flag;
+    int lastAttackPower;
 
     // Start is called before the first frame update
     void Start()
     {
         AttackPowerValue = this.PlayerState.attackPower;
-        flag = AttackPowerValue;
+        lastAttackPower = AttackPowerValue;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (this.PlayerState.attackPower != flag)
+        if (this.PlayerState.attackPower != lastAttackPower)
         {
             AttackPowerValue = this.PlayerState.attackPower;
-            flag = AttackPowerValue;
+            lastAttackPower = AttackPowerValue;
         }
 
     }

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Replaces the base Start, so flag stays 0 and Update copies the value only when it differs from
-/// 0.
+/// Replaces the base Start, so lastAttackPower stays 0 and Update copies the value only when it
+/// differs from 0.
 /// </summary>
 public class NormalAttack : AttackPower
 {

@@ -14,11 +14,11 @@ public class PlayerController : MonoBehaviour
     private PlayerState PlayerState;
 
     /// <summary>
-    /// Last facing direction, compared with vor each frame so a direction change resets the run
-    /// speed to MINSPEED.
+    /// Last facing direction, compared with runDirection each frame so a direction change resets
+    /// the run speed to MINSPEED.
     /// </summary>
-    private float vorCheck;
-    private int vor;
+    private float lastRunDirection;
+    private int runDirection;
 
     private float jumpHoldTime;
     private float catchTime;
@@ -81,7 +81,7 @@ public class PlayerController : MonoBehaviour
         jumpForce = JUMPFORCE;
         rb = GetComponent<Rigidbody2D>();
         anim = GetComponent<Animator>();
-        vorCheck = transform.localScale.x;
+        lastRunDirection = transform.localScale.x;
         PlayerState = State.GetComponent<PlayerState>();
 
     }
@@ -199,7 +199,7 @@ public class PlayerController : MonoBehaviour
             // A slide forces speed to 12 along the last run direction; the run branch below resets
             // it to MINSPEED on a direction change.
             moveSpeed = 12;
-            rb.velocity = new Vector2(vor * moveSpeed, rb.velocity.y);
+            rb.velocity = new Vector2(runDirection * moveSpeed, rb.velocity.y);
         }
 
         if (isRunAnim == true)//判断奔跑状态，播放奔跑动画
@@ -209,18 +209,18 @@ public class PlayerController : MonoBehaviour
 
         if (isRun == true)
         {
-            vor = isRuns();
+            runDirection = isRuns();
 
-            if (vorCheck != vor)
+            if (lastRunDirection != runDirection)
             {
-                vorCheck = vor;
+                lastRunDirection = runDirection;
                 moveSpeed = MINSPEED;
             }
 
-            rb.velocity = new Vector2(vor * moveSpeed, rb.velocity.y);
-            if (vor != 0)
+            rb.velocity = new Vector2(runDirection * moveSpeed, rb.velocity.y);
+            if (runDirection != 0)
             {
-                transform.localScale = new Vector3(vor, 1, 1);
+                transform.localScale = new Vector3(runDirection, 1, 1);
             }
             // Speed ramps from 4 to 8 at 6 per second, so a full ramp takes about 0.67 seconds of
             // uninterrupted running.

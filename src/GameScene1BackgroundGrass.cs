@@ -10,7 +10,7 @@ public class GameScene1BackgroundGrass : MonoBehaviour
     public float scrollSpeed;
     private float offset;
     private Material mat;
-    int i;
+    int direction;
 
     public Transform target;
     float X;
@@ -37,15 +37,15 @@ public class GameScene1BackgroundGrass : MonoBehaviour
             // A is checked first, so holding both keys scrolls as if only A were held.
             if (Input.GetKey(KeyCode.A))
             {
-                i = 1;
+                direction = 1;
             }
             else if (Input.GetKey(KeyCode.D))
             {
-                i = -1;
+                direction = -1;
             }
             // With speed 0.1, holding a key moves the offset by 0.01 per second; A moves it
             // forward and D backward.
-            offset += (Time.unscaledDeltaTime * scrollSpeed * i) / 10;
+            offset += (Time.unscaledDeltaTime * scrollSpeed * direction) / 10;
             mat.SetTextureOffset("_MainTex", new Vector2(offset, 0));
         }
     }

@@ -10,7 +10,7 @@ public class GameScene1BackgroundGrass2 : MonoBehaviour
     public float scrollSpeed;
     private float offset;
     private Material mat;
-    int i;
+    int direction;
 
     public Transform target;
     float X;
@@ -39,13 +39,13 @@ public class GameScene1BackgroundGrass2 : MonoBehaviour
             if (Input.GetKey(KeyCode.A))
             {
                 // A takes priority over D, and the scroll runs only while one of them is held.
-                i = 1;
+                direction = 1;
             }
             else if (Input.GetKey(KeyCode.D))
             {
-                i = -1;
+                direction = -1;
             }
-            offset += (Time.unscaledDeltaTime * scrollSpeed * i) / 10;
+            offset += (Time.unscaledDeltaTime * scrollSpeed * direction) / 10;
             mat.SetTextureOffset("_MainTex", new Vector2(offset, 0));
         }
     }

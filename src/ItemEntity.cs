@@ -16,7 +16,7 @@ public class ItemEntity : MonoBehaviour
     /// Update's scan leaves this at the first empty index, and AddItemInMyBag reuses it to place
     /// the item.
     /// </summary>
-    private int i;
+    private int emptyIndex;
 
     private void Start()
     {
@@ -30,9 +30,9 @@ public class ItemEntity : MonoBehaviour
             if (Input.GetKey(KeyCode.S))
             {
                 BagIsMax = true;
-                for (i = 0; i < playerBag.itemList.Count; i++)
+                for (emptyIndex = 0; emptyIndex < playerBag.itemList.Count; emptyIndex++)
                 {
-                    if (playerBag.itemList[i] == null)
+                    if (playerBag.itemList[emptyIndex] == null)
                     {
                         BagIsMax = false;
                         break;
@@ -90,11 +90,11 @@ public class ItemEntity : MonoBehaviour
         }
         else if (!playerBag.itemList.Contains(thisItem))
         {
-            playerBag.itemList[i] = thisItem;
+            playerBag.itemList[emptyIndex] = thisItem;
         }
         else if(playerBag.itemList.Contains(thisItem) && !thisItem.canCount)
         {
-            playerBag.itemList[i] = thisItem;
+            playerBag.itemList[emptyIndex] = thisItem;
         }
     }
 }

@@ -61,7 +61,7 @@ public class MainMenu : MonoBehaviour
                     // Moving straight from one label to another resets the old one first.
                     if (changeFlag == false)
                     {
-                        LabelUI.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                        LabelUI.GetComponent<RectTransform>().localScale = Vector3.one;
                         LabelUI.GetComponent<Text>().color = Color.white;
                         changeFlag = true;
                     }
@@ -79,7 +79,7 @@ public class MainMenu : MonoBehaviour
                 // LabelUI is non-null here because changeFlag only becomes false after it was set.
                 if (changeFlag == false)
                 {
-                    LabelUI.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);//进行相应处理
+                    LabelUI.GetComponent<RectTransform>().localScale = Vector3.one;//进行相应处理
                     LabelUI.GetComponent<Text>().color = Color.white;
 
                     changeFlag = true;//然后将标志位设置为true。

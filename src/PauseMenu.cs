@@ -52,7 +52,7 @@ public class PauseMenu : MonoBehaviour
                     // Moving straight from one label to another resets the old one first.
                     if (changeFlag == false)
                     {
-                        LabelUI.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                        LabelUI.GetComponent<RectTransform>().localScale = Vector3.one;
                         LabelUI.GetComponent<Text>().color = Color.white;
                         changeFlag = true;
                     }
@@ -69,7 +69,7 @@ public class PauseMenu : MonoBehaviour
             {
                 if (changeFlag == false)
                 {
-                    LabelUI.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);//进行相应处理
+                    LabelUI.GetComponent<RectTransform>().localScale = Vector3.one;//进行相应处理
                     LabelUI.GetComponent<Text>().color = Color.white;
                     changeFlag = true;//然后将标志位设置为true。
                 }
@@ -88,12 +88,12 @@ public class PauseMenu : MonoBehaviour
                     Time.timeScale = 1;
                     // Resets the hover highlight, since hiding the menu skips the hover code that
                     // would undo it.
-                    toggle.GetComponentInChildren<Text>().GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1f);
+                    toggle.GetComponentInChildren<Text>().GetComponent<RectTransform>().localScale = Vector3.one;
                     toggle.GetComponentInChildren<Text>().color = Color.white;
                     gameObject.SetActive(false);
                     break;
                 case "SettingInGame":
-                    toggle.GetComponentInChildren<Text>().GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1f);
+                    toggle.GetComponentInChildren<Text>().GetComponent<RectTransform>().localScale = Vector3.one;
                     toggle.GetComponentInChildren<Text>().color = Color.white;
                     break;
                 case "BackMainMenu":

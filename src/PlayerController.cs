@@ -187,7 +187,7 @@ public class PlayerController : MonoBehaviour
         {
             ChangeAnimation(CATCH);
             // Zeroing velocity every physics step is what makes the player hang on the wall.
-            rb.velocity = new Vector2(0, 0);
+            rb.velocity = Vector2.zero;
         }
         else
         {
